@@ -1,0 +1,25 @@
+using UnityEngine;
+
+public class Porcupine : PreyBase {
+
+	protected void Trapped () {
+		if (!istrappedOnce) {
+			isTrapped = true;
+			GetComponent<Collider2D>().enabled = false;
+			GetComponent<Renderer> ().sortingOrder = 0;
+			Spider.GetComponent<SpiderBossController>().AddPreys(this.gameObject);
+			// Uses the base time and score rewards (al, am); the only difference from the base is
+			// where the web is placed.
+			Spider.GetComponent<SpiderBossController>().AddTimeToTimer (al);
+			anim.enabled = false;
+			// The web is offset half a unit along the facing direction so that it sits over the
+			// body after a flip.
+			GameObject web = Instantiate (Web, this.transform.position + new Vector3 (0.5f * direction, 0, 0), Quaternion.identity) as GameObject;
+			Instantiate (Points, transform.position, Quaternion.identity);
+
+			Spider.GetComponent<SpiderBossController>().Score += am;
+			web.transform.parent = transform;
+			istrappedOnce = true;
+		}
+	}
+}
