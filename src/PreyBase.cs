@@ -23,8 +23,8 @@ public class PreyBase : MonoBehaviour {
 	protected float DownBoundryDestroyObject = -15.0f;
 	protected float direction = 1.0F;
 	protected bool isAlive = true;
-	protected float al = 2.0F;
-	protected int am = 100;
+	protected float TIMER_ADD_WHEN_CAUGHT = 2.0F;
+	protected int POINT_VALUE = 100;
 
 	public bool IsFirstPrey{
 		get{ return isFirstPrey; }
@@ -67,12 +67,12 @@ public class PreyBase : MonoBehaviour {
 			GetComponent<Collider2D>().enabled = false;
 			GetComponent<Renderer> ().sortingOrder = 0;
 			Spider.GetComponent<SpiderBossController>().AddPreys(this.gameObject);
-			Spider.GetComponent<SpiderBossController>().AddTimeToTimer (al);
+			Spider.GetComponent<SpiderBossController>().AddTimeToTimer (TIMER_ADD_WHEN_CAUGHT);
 			anim.enabled = false;
 			GameObject web = Instantiate (Web, this.transform.position, Quaternion.identity) as GameObject;
 			Instantiate (Points, transform.position, Quaternion.identity);
 
-			Spider.GetComponent<SpiderBossController>().Score += am;
+			Spider.GetComponent<SpiderBossController>().Score += POINT_VALUE;
 			// Parenting the web to the prey makes it move and get destroyed with the prey.
 			web.transform.parent = transform;
 			istrappedOnce = true;

@@ -45,7 +45,7 @@ public class SpiderBossController : MonoBehaviour
     /// is only overwritten when eating begins.
     /// </summary>
     private static int bonusPoints;
-    public double timeLapse;
+    public float timeLapse;
 
     private bool shootWeb;
     private Animator anim;
