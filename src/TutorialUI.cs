@@ -69,8 +69,8 @@ public class TutorialUI : MonoBehaviour
         if (paused)
         {
             Debug.Log("paused");
-            // Reapplied every physics step, so nothing else can unpause while a banner is open. At
-            // timeScale 0 FixedUpdate stops running, which leaves this as the last value set.
+            // Reapplied every physics step while a banner is open. At timeScale 0 FixedUpdate
+            // stops running, so DisableSelf sets the time scale back itself.
             Time.timeScale = 0;
         }
         else
@@ -87,6 +87,7 @@ public class TutorialUI : MonoBehaviour
     public void DisableSelf(GameObject tutorialBanner)
     {
         paused = false;
+        Time.timeScale = 1;
         tutorialBanner.SetActive(false);
     }
 

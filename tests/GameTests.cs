@@ -1,0 +1,34 @@
+using UnityEngine;
+using Xunit;
+
+public class GameTests : Play
+{
+    [Fact]
+    public void StartButtonPlaysAGameAfterACountdown()
+    {
+        PlayerPrefs.SetInt("tutorial", 1);
+        PlayerPrefs.SetInt("showStartButton", 1); // the last session ended in the menu
+        Program.Launch();
+        Run("wait 1.5", "click StartButton", "wait 0.1");
+        Assert.Equal("3", Text("CountDown"));
+        Assert.Equal("Tap To Shoot, Tilt To Dodge", Text("BeginingTutorial"));
+        Assert.Contains("BackgroundMusic plays Intro", Program.Show());
+        Assert.False(Spider.isAttacking);
+        Run("wait 0.6");
+        Assert.Equal("2", Text("CountDown"));
+        Run("wait 1.5");
+        Assert.True(Spider.isAttacking);
+        Assert.Equal("Score: 0", Text("Score"));
+        Assert.Matches("^Health: 9[0-9]%$", Text("Timer"));
+        Assert.InRange(GameObject.Find("HealthBar").GetComponent<RectTransform>().sizeDelta.x, 1500, 1600);
+        Assert.Contains(Prey, p => p.transform.position.x < -18);
+        Assert.Contains(Prey, p => p.transform.position.x > 3);
+        Run("wait 0.3");
+        Assert.Equal("", Text("CountDown"));
+        Assert.DoesNotContain(Prey, p => p.transform.position.x < -18 || p.transform.position.x > 3);
+        Run("wait 2");
+        Assert.Contains("BackgroundMusic plays BossLoop", Program.Show());
+        Run("wait 2.5");
+        Assert.Null(GameObject.Find("BeginingTutorial"));
+    }
+}

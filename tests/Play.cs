@@ -1,0 +1,64 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Plays the example's scenes as the player would. The engine is static, so tests run one at a
+/// time; each starts with empty PlayerPrefs, kept in a temporary file.
+/// </summary>
+public abstract class Play
+{
+    static Play()
+    {
+        System.Environment.SetEnvironmentVariable("PLAYERPREFS", Path.GetTempFileName());
+        System.Console.SetError(TextWriter.Null);
+    }
+
+    protected Play()
+    {
+        PlayerPrefs.DeleteAll();
+    }
+
+    protected static void Run(params string[] commands)
+    {
+        foreach (string command in commands)
+        {
+            Program.Run(command);
+        }
+    }
+
+    protected static string Text(string name) => GameObject.Find(name)?.GetComponent<Text>().text;
+
+    protected static bool Interactable(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
+
+    protected static SpiderBossController Spider => GameObject.FindGameObjectWithTag("Player").GetComponent<SpiderBossController>();
+
+    protected static GameObject[] Prey => Engine.Objects.Where(o => o.tag == "Prey" && o.activeInHierarchy).ToArray();
+
+    /// <summary>Launches with the tutorial done, starts a game and waits for the spider to attack.</summary>
+    protected static void StartGame(bool desktop = false)
+    {
+        PlayerPrefs.SetInt("tutorial", 1);
+        Program.Launch(desktop);
+        Run("click StartButton", "wait 2.1");
+    }
+
+    /// <summary>Stops the random prey, then puts a still prey from a generator's prefab at x, y.</summary>
+    protected static GameObject Place(System.Func<PreyGenerator, GameObject> prefab, float x, float y = -4)
+    {
+        PreyGenerator generator = GameObject.Find("LeftGenerator").GetComponent<PreyGenerator>();
+        GameObject.Find("RightGenerator").SetActive(false);
+        generator.gameObject.SetActive(false);
+        foreach (GameObject prey in Prey)
+        {
+            Object.Destroy(prey);
+        }
+        GameObject placed = (GameObject)Object.Instantiate(prefab(generator), new Vector3(x, y), Quaternion.identity);
+        placed.GetComponent<PreyBase>().speed = 0;
+        return placed;
+    }
+}
