@@ -103,7 +103,7 @@ public static class Scenes
             generator.explosiveSpider = explosiveSpider;
         }
 
-        GameObject centipede = Sprite("Centipede");
+        GameObject centipede = Sprite("Centipede", null, 0, 0, "Centipede");
         Centipede centipedeScript = centipede.AddComponent<Centipede>();
         centipede.AddComponent<Animator>();
         Collider(centipede, 0.5f, true);

@@ -55,6 +55,11 @@ public class WebProjectile : MonoBehaviour {
              coll.gameObject.SendMessage("Trapped");
              Destroy(gameObject);
          }
+         else if (coll.gameObject.tag == "Centipede")
+         {
+             coll.gameObject.GetComponent<Centipede>().KillCentipede(transform.position);
+             Destroy(gameObject);
+         }
      }
 
      IEnumerator DestroySelf()

@@ -39,16 +39,29 @@ public abstract class Play
 
     protected static GameObject[] Prey => Engine.Objects.Where(o => o.tag == "Prey" && o.activeInHierarchy).ToArray();
 
+    /// <summary>Runs frames until an object fits, for at most a minute.</summary>
+    protected static GameObject WaitFor(System.Func<GameObject, bool> fits)
+    {
+        for (int frame = 0; frame < 3600 && !Engine.Objects.Any(fits); frame++)
+        {
+            Engine.Frame();
+        }
+        return Engine.Objects.First(fits);
+    }
+
+    /// <summary>Taps the screen where a world point shows.</summary>
+    protected static void TapAt(Vector3 p) => Program.Tap(960 + (p.x + 7.8f) * 90, 540 + p.y * 90);
+
     /// <summary>Launches with the tutorial done, starts a game and waits for the spider to attack.</summary>
     protected static void StartGame(bool desktop = false)
     {
         PlayerPrefs.SetInt("tutorial", 1);
         Program.Launch(desktop);
-        Run("click StartButton", "wait 2.1");
+        Run("wait 0.5", "click StartButton", "wait 2.1");
     }
 
-    /// <summary>Stops the random prey, then puts a still prey from a generator's prefab at x, y.</summary>
-    protected static GameObject Place(System.Func<PreyGenerator, GameObject> prefab, float x, float y = -4)
+    /// <summary>Stops the prey generators and takes their prey away.</summary>
+    protected static PreyGenerator Quiet()
     {
         PreyGenerator generator = GameObject.Find("LeftGenerator").GetComponent<PreyGenerator>();
         GameObject.Find("RightGenerator").SetActive(false);
@@ -57,7 +70,13 @@ public abstract class Play
         {
             Object.Destroy(prey);
         }
-        GameObject placed = (GameObject)Object.Instantiate(prefab(generator), new Vector3(x, y), Quaternion.identity);
+        return generator;
+    }
+
+    /// <summary>Quiet, then a still prey from a generator's prefab at x, y.</summary>
+    protected static GameObject Place(System.Func<PreyGenerator, GameObject> prefab, float x, float y = -4)
+    {
+        GameObject placed = (GameObject)Object.Instantiate(prefab(Quiet()), new Vector3(x, y), Quaternion.identity);
         placed.GetComponent<PreyBase>().speed = 0;
         return placed;
     }
