@@ -41,10 +41,12 @@ public class Swipe : MonoBehaviour {
                         if ((lp.x > fp.x))  //If the movement was to the right)
                         {   //Right swipe
                             Debug.Log("Right Swipe");
+                            spider.SwipeToMove(false);
                         }
                         else
                         {   //Left swipe
                             Debug.Log("Left Swipe");
+                            spider.SwipeToMove(true);
                         }
                     }
                     else
