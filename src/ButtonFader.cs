@@ -74,6 +74,7 @@ public class ButtonFader : MonoBehaviour
         {
             buttonClickAudio.Play();
         }
+        lerpButtonComeBack = true;
     }
 
     public void ButtonSound()
