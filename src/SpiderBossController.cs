@@ -41,8 +41,8 @@ public class SpiderBossController : MonoBehaviour
     public AudioClip[] taunts;
 
     /// <summary>
-    /// Static like score, so both outlive the scene reload. Start resets score but not this; this
-    /// is only overwritten when eating begins.
+    /// Static like score, so both outlive the scene reload. Start resets both; this is set when
+    /// eating begins.
     /// </summary>
     private static int bonusPoints;
     public float timeLapse;
@@ -116,6 +116,7 @@ public class SpiderBossController : MonoBehaviour
         Debug.Log(intMultiplier);
 
         Score = 0;
+        bonusPoints = 0;
         trappedPreys = new ArrayList();
 
         shooter = transform.FindChild("Shooter");
