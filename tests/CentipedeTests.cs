@@ -12,11 +12,11 @@ public class CentipedeTests : Play
         Spider.Score = 2100;
         GameObject shot = WaitFor(o => o.name == "Centipede(Clone)");
         Run("wait 0.3");
-        float gameLength = Spider.timeLapse + Time.timeSinceLevelLoad;
+        float gameLength = GameLength;
         TapAt(shot.transform.position);
         Run("wait 0.5");
         Assert.Equal("Score: 2200", Text("Score"));
-        Assert.Equal(gameLength, Spider.timeLapse + Time.timeSinceLevelLoad, 3);
+        Assert.Equal(gameLength, GameLength, 3);
         Vector3 stopped = shot.transform.position;
         Run("wait 0.5");
         Assert.Equal(stopped, shot.transform.position);

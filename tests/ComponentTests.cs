@@ -22,4 +22,21 @@ public class ComponentTests : Play
         Run("wait 0.5");
         Assert.InRange(rect.anchoredPosition.x, 519.9f, 520.1f);
     }
+
+    [Fact]
+    public void AlphaFadeFadesInOverItsDurationOrFadesOutAndGoesAfterIt()
+    {
+        Program.Launch();
+        SpriteRenderer fadingIn = new GameObject("FadingIn").AddComponent<SpriteRenderer>();
+        fadingIn.gameObject.AddComponent<AlphaFade>().duration = 1;
+        PreyBase prefab = GameObject.Find("LeftGenerator").GetComponent<PreyGenerator>().swan.GetComponent<PreyBase>();
+        SpriteRenderer popup = ((GameObject)Object.Instantiate(prefab.Points)).GetComponent<SpriteRenderer>();
+        Run("wait 0.25");
+        Assert.InRange(fadingIn.color.a, 0.1f, 0.2f);
+        Assert.InRange(popup.color.a, 0.8f, 0.9f);
+        Run("wait 0.85");
+        Assert.Equal(1, fadingIn.color.a);
+        Assert.Contains(fadingIn.gameObject, Engine.Objects);
+        Assert.DoesNotContain(popup.gameObject, Engine.Objects);
+    }
 }

@@ -21,6 +21,7 @@ public abstract class Play
     protected Play()
     {
         PlayerPrefs.DeleteAll();
+        Random.InitState(1);
     }
 
     protected static void Run(params string[] commands)
@@ -36,6 +37,9 @@ public abstract class Play
     protected static bool Interactable(string name) => GameObject.Find(name).GetComponent<Button>().interactable;
 
     protected static SpiderBossController Spider => GameObject.FindGameObjectWithTag("Player").GetComponent<SpiderBossController>();
+
+    /// <summary>The seconds the game lasts from the level's load: the time left plus the time gone.</summary>
+    protected static float GameLength => Spider.timeLapse + Time.timeSinceLevelLoad;
 
     protected static GameObject[] Prey => Engine.Objects.Where(o => o.tag == "Prey" && o.activeInHierarchy).ToArray();
 
