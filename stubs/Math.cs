@@ -45,7 +45,6 @@ namespace UnityEngine
             this.y = y;
         }
 
-        public static Vector2 zero => new Vector2(0, 0);
         public static Vector2 up => new Vector2(0, 1);
 
         public void Normalize() => this = ((Vector3)this).normalized;

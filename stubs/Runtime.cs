@@ -22,7 +22,7 @@ namespace UnityEngine
 
     public enum TouchPhase
     {
-        Began, Moved, Stationary, Ended, Canceled
+        Began, Moved, Ended
     }
 
     public struct Touch
