@@ -39,7 +39,7 @@ public class GameTests : Play
         Place(g => g.preys[1], -7.8f);
         Run("tap 960 300", "wait 0.5");
         Assert.Equal("Score: 200", Text("Score"));
-        WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+        WaitForGameOver();
         Assert.Equal("Bonus Points: 200", Text("BonusPointsTag"));
         Assert.Equal("400", Text("GameOverScoreText"));
         Assert.Equal("400", Text("HighestScoreText"));
@@ -49,7 +49,7 @@ public class GameTests : Play
         Assert.InRange(GameObject.Find("BackgroundRockUp").transform.position.y, 0, 2);
         Run("click RestartButton", "wait 2.1");
         Quiet();
-        WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+        WaitForGameOver();
         Assert.Equal("0", Text("GameOverScoreText"));
         Assert.Equal("400", Text("HighestScoreText"));
         Assert.Equal(400, PlayerPrefs.GetInt("totalScore"));

@@ -53,12 +53,12 @@ public class MenuTests : Play
     {
         StartGame();
         Quiet();
-        WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+        WaitForGameOver();
         Run("click RestartButton", "wait 2.1");
         Assert.True(Spider.isAttacking);
         Assert.False(Interactable("StartButton"));
         Quiet();
-        WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+        WaitForGameOver();
         Run("click MenuButton", "wait 0.1");
         Assert.InRange(GameObject.Find("MenuButton").GetComponent<RectTransform>().anchoredPosition.x, 1000, 1500);
         Run("wait 0.1");
@@ -95,7 +95,7 @@ public class MenuTests : Play
     {
         StartGame();
         Quiet();
-        WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+        WaitForGameOver();
         Run("click MenuButton", "wait 0.3");
         foreach (string prey in new[] { "Hamster(Clone)", "Swan(Clone)" })
         {

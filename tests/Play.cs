@@ -53,6 +53,9 @@ public abstract class Play
         return Engine.Objects.First(fits);
     }
 
+    /// <summary>Runs frames until the game-over panel's Restart button shows.</summary>
+    protected static void WaitForGameOver() => WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+
     /// <summary>Taps the screen where a world point shows.</summary>
     protected static void TapAt(Vector3 p) => Program.Tap(960 + (p.x + 7.8f) * 90, 540 + p.y * 90);
 

@@ -106,7 +106,7 @@ public class ShootTests : Play
         WaitFor(o => !far.IsAlive);
         Assert.Equal(far.transform.position.x + 0.3f, Spider.transform.position.x, 3);
         Assert.Null(GameObject.Find("RestartButton"));
-        WaitFor(o => o.name == "RestartButton" && o.activeInHierarchy);
+        WaitForGameOver();
         Assert.Equal(new Vector3(-7.8f, 4), Spider.transform.position);
         Assert.Equal("600", Text("GameOverScoreText"));
     }
