@@ -3,6 +3,8 @@
 // pending, runs FixedUpdate steps of Time.fixedDeltaTime (each followed by the trigger check),
 // Update, the coroutines, the Destroys, a pending scene load, and clears the keys pressed this
 // frame. Awake and Start follow creation order; Update and FixedUpdate go newest object first.
+// As in Unity's player, an exception thrown by a script is written to standard error and the
+// frame goes on; a coroutine that throws ends.
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
@@ -58,14 +60,7 @@ namespace UnityEngine
             frame++;
             Time.deltaTime = Time.timeScale / 60f;
             time += Time.deltaTime;
-            foreach (MonoBehaviour b in Behaviours())
-            {
-                if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
-            }
+            StartPending();
             while (fixedTime + Time.fixedDeltaTime <= time + 1e-6)
             {
                 fixedTime += Time.fixedDeltaTime;
@@ -92,6 +87,19 @@ namespace UnityEngine
             }
             Input.down.Clear();
             Input.mouseDown = false;
+        }
+
+        /// <summary>Calls Start on the awoken, enabled behaviours that haven't started, as a frame does first.</summary>
+        public static void StartPending()
+        {
+            foreach (MonoBehaviour b in Behaviours())
+            {
+                if (b.awoken && !b.started && b.enabled && b.gameObject.activeInHierarchy)
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
+            }
         }
 
         internal static int IndexOf(string sceneName) => System.Array.FindIndex(scenes, s => s.name == sceneName);
@@ -127,7 +135,14 @@ namespace UnityEngine
                 }
                 messages[(type, message)] = method;
             }
-            method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
+            try
+            {
+                method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
+            }
+            catch (System.Exception e)
+            {
+                Debug.Log(e);
+            }
         }
 
         internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
@@ -142,7 +157,17 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
-            if (!c.routine.MoveNext())
+            bool more;
+            try
+            {
+                more = c.routine.MoveNext();
+            }
+            catch (System.Exception e)
+            {
+                Debug.Log(e);
+                more = false;
+            }
+            if (!more)
             {
                 coroutines.Remove(c);
                 return;

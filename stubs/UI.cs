@@ -19,7 +19,17 @@ namespace UnityEngine.UI
 
             public void AddListener(System.Action call) => calls.Add(call);
 
-            public void Invoke() => calls.ForEach(call => call());
+            public void Invoke() => calls.ForEach(call =>
+            {
+                try
+                {
+                    call();
+                }
+                catch (System.Exception e)
+                {
+                    Debug.Log(e);
+                }
+            });
         }
     }
 }

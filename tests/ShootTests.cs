@@ -90,7 +90,7 @@ public class ShootTests : Play
         StartGame();
         PreyBase first = Place(g => g.preys[0], -7.8f).GetComponent<PreyBase>();
         PreyBase near = ((GameObject)Object.Instantiate(first.gameObject, new Vector3(-6.4f, -4), Quaternion.identity)).GetComponent<PreyBase>();
-        PreyBase far = ((GameObject)Object.Instantiate(first.gameObject, new Vector3(-11.8f, -4), Quaternion.identity)).GetComponent<PreyBase>();
+        PreyBase far = ((GameObject)Object.Instantiate(first.gameObject, new Vector3(-4.6f, -4), Quaternion.identity)).GetComponent<PreyBase>();
         near.speed = far.speed = 0;
         Run("tap 960 300", "wait 1");
         TapAt(near.transform.position);
