@@ -62,9 +62,10 @@ public static class Program
         }
     }
 
-    /// <summary>Presses the active button NAME for a frame.</summary>
+    /// <summary>Presses the active button NAME for a frame, after the pending Starts as in Unity.</summary>
     public static string Click(string name)
     {
+        Engine.StartPending();
         Button button = GameObject.Find(name)?.GetComponent<Button>();
         if (button == null)
         {

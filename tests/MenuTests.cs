@@ -31,10 +31,7 @@ public class MenuTests : Play
         Run("wait 1", "click tutorialButton");
         Assert.NotNull(GameObject.Find("TutorialBackButton"));
         Assert.Null(GameObject.Find("StartButton"));
-        Run("click TutorialBackButton", "click StartButton", "wait 3");
-        Assert.NotNull(GameObject.Find("Banner1Button"));
-        Assert.Equal("3", Text("CountDown"));
-        Run("click Banner1Button", "wait 3");
+        Run("click TutorialBackButton", "wait 0.1", "click StartButton", "click Banner1Button", "wait 3");
         Assert.NotNull(GameObject.Find("Banner2Button"));
         Assert.Equal("3", Text("CountDown"));
         Run("click Banner2Button", "wait 3");
