@@ -135,9 +135,15 @@ namespace UnityEngine
                 }
                 messages[(type, message)] = method;
             }
+            Guarded(() => method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null));
+        }
+
+        /// <summary>Runs a script's code; an exception it throws goes to Debug.Log and the frame goes on.</summary>
+        internal static void Guarded(System.Action call)
+        {
             try
             {
-                method?.Invoke(behaviour, BindingFlags.DoNotWrapExceptions, null, args, null);
+                call();
             }
             catch (System.Exception e)
             {
@@ -157,16 +163,8 @@ namespace UnityEngine
 
         static void Step(Coroutine c)
         {
-            bool more;
-            try
-            {
-                more = c.routine.MoveNext();
-            }
-            catch (System.Exception e)
-            {
-                Debug.Log(e);
-                more = false;
-            }
+            bool more = false;
+            Guarded(() => more = c.routine.MoveNext());
             if (!more)
             {
                 coroutines.Remove(c);

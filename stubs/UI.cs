@@ -19,17 +19,7 @@ namespace UnityEngine.UI
 
             public void AddListener(System.Action call) => calls.Add(call);
 
-            public void Invoke() => calls.ForEach(call =>
-            {
-                try
-                {
-                    call();
-                }
-                catch (System.Exception e)
-                {
-                    Debug.Log(e);
-                }
-            });
+            public void Invoke() => calls.ForEach(Engine.Guarded);
         }
     }
 }
