@@ -146,7 +146,7 @@ public static class Scenes
 
     static void MainCamera()
     {
-        GameObject camera = Make("Main Camera", null, -7.8f, 0, "MainCamera");
+        GameObject camera = Make("Main Camera", tag: "MainCamera");
         camera.transform.position = new Vector3(-7.8f, 0, -10);
         camera.AddComponent<Camera>().orthographicSize = 6;
         camera.AddComponent<CameraShake>();
