@@ -605,12 +605,13 @@ public class SpiderBossController : MonoBehaviour
 
     void DestroyAllPreys()
     {
-        // Destroyed objects stay in the list, so this list must not be read again afterwards.
+        // The list is emptied too, so Update reads no destroyed prey afterwards.
         for (int i = 0; i < trappedPreys.Count; i++)
         {
             var preyGameObj = (GameObject)trappedPreys[i];
             Destroy(preyGameObj);
         }
+        trappedPreys.Clear();
 
     }
 

@@ -85,6 +85,28 @@ public class ShootTests : Play
     }
 
     [Fact]
+    public void KilledOnItsWayToACatchTheSpiderStopsThere()
+    {
+        StartGame();
+        PreyGenerator generator = null;
+        GameObject hamster = Place(g => (generator = g).preys[1], -4.6f);
+        GameObject explosive = (GameObject)Object.Instantiate(generator.explosiveSpider, new Vector3(-11, -4), Quaternion.identity);
+        explosive.GetComponent<PreyBase>().speed = 0;
+        TapAt(hamster.transform.position);
+        Run("wait 1");
+        TapAt(explosive.transform.position);
+        Run("wait 0.5");
+        Spider.walkingSpeed = 1;
+        Spider.AddTimeToTimer(-Spider.timeLapse);
+        WaitFor(o => Spider.IsKilled);
+        Vector3 killedAt = Spider.transform.position;
+        Assert.NotEqual(new Vector3(-7.8f, 4), killedAt);
+        Run("wait 0.5");
+        Assert.Equal(killedAt, Spider.transform.position);
+        WaitForGameOver();
+    }
+
+    [Fact]
     public void AtTimeOutTheSpiderWalksToTheCatchesEatsThoseCloseTogetherAtOnceAndWalksBack()
     {
         StartGame();
