@@ -85,10 +85,10 @@ public class GameManager : MonoBehaviour {
 	void Start () {
 
 		tutorial = GameObject.Find ("BeginingTutorial").GetComponent<Text> ();
-		// The hint panel starts hidden and is only shown on a restart (flag zero), and only once
-		// ever, because "showTutorial" is written right after.
+		// The hint panel starts hidden and is only shown in play, not behind the menu, and only
+		// once ever, because "showTutorial" is written right after.
 		tutorial.transform.parent.gameObject.SetActive (false);
-		if (PlayerPrefs.GetInt ("showStartButton") == 0) {
+		if (!showStartButton) {
 			tutorial.transform.parent.gameObject.SetActive(true);
 			if (!PlayerPrefs.HasKey ("showTutorial")) {
 				tutorial.text = "Tap To Shoot, Tilt To Dodge";

@@ -7,9 +7,10 @@ public class GameTests : Play
     public void StartButtonPlaysAGameAfterACountdown()
     {
         PlayerPrefs.SetInt("tutorial", 1);
-        PlayerPrefs.SetInt("showStartButton", 1); // the last session ended in the menu
         Program.Launch();
-        Run("wait 1.5", "click StartButton", "wait 0.1");
+        Run("wait 1.5");
+        Assert.Null(GameObject.Find("BeginingTutorial"));
+        Run("click StartButton", "wait 0.1");
         Assert.Equal("3", Text("CountDown"));
         Assert.Equal("Tap To Shoot, Tilt To Dodge", Text("BeginingTutorial"));
         Assert.Contains("BackgroundMusic plays Intro", Program.Show());
