@@ -24,6 +24,7 @@ public class PlayerStatsGameScene : MonoBehaviour {
 		// running total.
 		if (currentScore > lastHighScore) {
 			PlayerPrefs.SetInt ("highScore", currentScore);
+			lastHighScore = currentScore;
 		}
 
 		// The total is kept in memory and written back on each call, so repeated calls in one

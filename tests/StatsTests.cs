@@ -45,7 +45,7 @@ public class StatsTests : Play
     }
 
     [Fact]
-    public void StatsComponentStoresOnlyAHigherScoreAndDeletesAll()
+    public void StatsComponentsStoreOnlyAHigherScoreAndStatsDeletesAll()
     {
         PlayerPrefs.SetInt("highScore", 300);
         StartGame();
@@ -58,5 +58,9 @@ public class StatsTests : Play
         Assert.Equal(500, PlayerPrefs.GetInt("highScore"));
         stats.DeleteAllStats();
         Assert.False(PlayerPrefs.HasKey("highScore"));
+        PlayerStatsGameScene gameScene = GameObject.Find("GameManager").GetComponent<PlayerStatsGameScene>();
+        gameScene.UpdateHighScore(400);
+        gameScene.UpdateHighScore(350);
+        Assert.Equal(400, PlayerPrefs.GetInt("highScore"));
     }
 }
