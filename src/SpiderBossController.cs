@@ -274,14 +274,14 @@ public class SpiderBossController : MonoBehaviour
                 if (movingTowardPrey && !movingBackFromPrey)
                 {
 
-                    // This flag is never cleared here, so this runs every frame of the approach,
-                    // but it reassigns the same value each time.
+                    // Runs once, on the first frame of the approach.
                     if (onlyCalculateDoublePointsOnce)
                     {
                         // Bonus equals the score at the moment eating starts, so the final total
                         // is effectively doubled.
                         bonusPoints = score;
                         gameManager.GetComponent<GameManager>().BonusPointsCountDown(0, bonusPoints);
+                        onlyCalculateDoublePointsOnce = false;
 
                     }
 
