@@ -68,7 +68,7 @@ public class ButtonFader : MonoBehaviour
     public void FadeButtonComeBack(GameObject button)
     {
         buttonTextTransform = button.GetComponent<RectTransform>();
-        originalPosition = buttonTextTransform.position;
+        originalPosition = buttonTextTransform.anchoredPosition;
         targetPosition = buttonTextTransform.anchoredPosition + new Vector2(20.0f, 0.0f);
         if(buttonClickAudio != null)
         {
