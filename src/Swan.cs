@@ -32,7 +32,7 @@ public class Swan : PreyBase
         }
 
         // Culls swans that leave the horizontal play area, x below -20 or above 5.
-        if (transform.position.x < -20 || transform.position.x > 5f)
+        if (transform.position.x < leftBoundryDestroyObject || transform.position.x > rightBoundryDestroyObject)
         {
             Destroy(gameObject);
         }
