@@ -6,14 +6,14 @@ using UnityEngine.UI;
 public class Timer : MonoBehaviour
 {
     private SpiderBossController spiderBoss;
-    private Text scoreText;
+    private Text timeText;
     
     private bool startCountDown;
 
     void Awake()
     {
         spiderBoss = GameObject.FindGameObjectWithTag("Player").GetComponent<SpiderBossController>();
-        scoreText = GetComponent<Text>();
+        timeText = GetComponent<Text>();
         startCountDown = false;
     }
 
@@ -27,7 +27,7 @@ public class Timer : MonoBehaviour
     {
         if (spiderBoss.IsKilled)
         {
-            scoreText.text = "Health: 0%";
+            timeText.text = "Health: 0%";
         }
         else
         {
@@ -44,18 +44,18 @@ public class Timer : MonoBehaviour
                 {
                     remainingTime = (int)((spiderBoss.timeLapse * 100) / 10);
                 }
-                scoreText.text = "Health: " + remainingTime + "%";
+                timeText.text = "Health: " + remainingTime + "%";
                 // Restores normal time in case a tutorial pause left it at 0.
                 Time.timeScale = 1;
             }
             else if (spiderBoss.isAttacking && !startCountDown)
             {
-                scoreText.text = "Health:";
+                timeText.text = "Health:";
 
             }
             else
             {
-                scoreText.text = "     Time Out";
+                timeText.text = "     Time Out";
 
             }
         }
