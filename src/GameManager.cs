@@ -329,7 +329,7 @@ public class GameManager : MonoBehaviour {
 	/// Removes the last character each step and starts itself again, so a text of n characters
 	/// takes n + 1 coroutines; on empty it hides the parent panel.
 	/// </summary>
-	private IEnumerator TextDisappear(string text, bool firstLetter, Text countDown){
+	private IEnumerator TextDisappear(string text, bool firstLetter, Text disappearingText){
 			
 		if (text.Length > 0) {
 			if (firstLetter) {
@@ -338,11 +338,11 @@ public class GameManager : MonoBehaviour {
 				yield return new WaitForSeconds (0.02f);
 			}
 			string newText = text.Substring (0, text.Length - 1);
-			countDown.text = newText;
-			StartCoroutine (TextDisappear (newText, false, countDown));
+			disappearingText.text = newText;
+			StartCoroutine (TextDisappear (newText, false, disappearingText));
 		} else {
-			countDown.gameObject.transform.parent.gameObject.SetActive (false);
-			countDown.text = string.Empty;
+			disappearingText.gameObject.transform.parent.gameObject.SetActive (false);
+			disappearingText.text = string.Empty;
 		}
 	}
 
