@@ -158,9 +158,7 @@ public class PlayerStatsMain : MonoBehaviour {
 	private int ScoreCostForUpgradeCalculation(int speedMultiplier){
 		// Cost grows with the square of the level: level 1 costs 20000, level 2 costs 80000, level
 		// 5 costs 500000.
-		int result = speedCalculationMultiplier * (speedMultiplier * speedMultiplier);
-			
-		return result;
+		return speedCalculationMultiplier * (speedMultiplier * speedMultiplier);
 					
 	}		
 }

@@ -452,8 +452,7 @@ public class SpiderBossController : MonoBehaviour
         float angle = Mathf.Atan2(vectorToTarget.y, vectorToTarget.x) * Mathf.Rad2Deg;
         // Adds 90 degrees so the sprite's facing axis, which is offset from +x, points toward the
         // target.
-        Quaternion q = Quaternion.AngleAxis(angle + 90, Vector3.forward);
-        transform.rotation = q;
+        transform.rotation = Quaternion.AngleAxis(angle + 90, Vector3.forward);
     }
     public void AddPreys(GameObject prey)
     {
